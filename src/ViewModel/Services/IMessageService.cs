@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+
+namespace GalbeTra.ViewModel.Services
+{
+    public interface IMessageService
+    {
+        Task ShowAsync(string message);
+    }
+}
