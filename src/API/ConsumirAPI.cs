@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using GalbeTra.Model;
 using GalbeTra.ModelAPI;
 using System.Collections.ObjectModel;
-using Acr.UserDialogs;
 using Newtonsoft.Json.Linq;
 using System.Net.Http.Headers;
 using System.Net;
@@ -23,7 +22,7 @@ namespace GalbeTra.API
     {
         #region Usuario
 
-        static HttpClient ConfiguraWebAPI(HttpClient client)
+        internal static HttpClient ConfiguraWebAPI(HttpClient client)
         {
             try
             {

@@ -53,7 +53,7 @@ namespace GalbeTra.View {
                         // PreencheComplemento, and only then navigates. The target screen is built
                         // after these globals are set, so it can read them. Keep that order when
                         // adding a case.
-                        switch (item.Tipo) {
+                        switch ((Tipo)item.Tipo) {
                             case Enumerators.Tipo.VENDAS:
                                 Global.TIPO = (int)Enumerators.Tipo.VENDAS;
                                 Global.SUBTIPO = item.SubTipo;

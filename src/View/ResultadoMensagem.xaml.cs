@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using GalbeTra.ViewModel;
 using Plugin.Settings;
-using GalbeTra.Modelo;
 using Plugin.Settings.Abstractions;
 
 namespace GalbeTra.View

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GalbeTra.ViewModel;
-using GalbeTra.Data;
 
 namespace GalbeTra.View
 {

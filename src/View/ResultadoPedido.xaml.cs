@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GalbeTra.ViewModel;
-using GalbeTra.Data;
 
 namespace GalbeTra.View
 {    

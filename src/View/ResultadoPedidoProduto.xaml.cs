@@ -2,7 +2,6 @@ using GalbeTra.ViewModel;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GalbeTra.Data;
 
 namespace GalbeTra.View
 {

@@ -1,7 +1,5 @@
 using GalbeTra.Model;
-using GalbeTra.Utilitarios;
 using GalbeTra.ViewModel;
-using GalbeTra.ViewModel.EditavelViewModel;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using GalbeTra.Model.Enumeradores;
 using GalbeTra.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

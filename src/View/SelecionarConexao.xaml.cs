@@ -39,7 +39,7 @@ namespace GalbeTra.View
         /// <summary>
         /// Quando um dos switches for alterado, o escolhido será salvo como ATIVA ou SECUNDARIA
         /// </summary>
-        async public Task Handle_Toggled(object sender, ToggledEventArgs e)
+        async public void Handle_Toggled(object sender, ToggledEventArgs e)
         {
             var ListSwitch = sender as ListSwitch;
 

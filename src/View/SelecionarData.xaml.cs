@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using GalbeTra.Utils;
 using GalbeTra.ViewModel;
 using Xamarin.Forms;

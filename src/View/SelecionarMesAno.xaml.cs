@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GalbeTra.View.Comissionamento;
-using GalbeTra.View.Fechamento;
-using GalbeTra.View.Ginco;
-using GalbeTra.View.Checkout;
 
 namespace GalbeTra.View
 {

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using System;
 using Xamarin.Forms.Xaml;
-using GalbeTra.View.Fechamento;
 
 namespace GalbeTra.View
 {
