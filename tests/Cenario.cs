@@ -1,0 +1,84 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using GalbeTra.Model;
+using GalbeTra.Utils;
+using Host;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GalbeTra.Tests;
+
+/// <summary>
+/// Each test: a fresh server stand-in on a free port that every HTTP request of the app reaches (as
+/// its proxy, as http_proxy does for a run), settings of its own, and the app started anew on the
+/// phone stand-in, driven by the commands a user types.
+/// </summary>
+public abstract class Cenario : IDisposable
+{
+    protected const string Email = "gerente@lojas.example";
+    protected const string Senha = "senha123";
+
+    protected readonly WebApplication Servidor;
+    protected readonly Telefone Telefone;
+    protected readonly List<string> Saidas = new();
+
+    protected Cenario()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "galbetra-testes", Guid.NewGuid().ToString("N")));
+        Global.CONFIGURACAO = new Configuracao();
+        Servidor = global::Servidor.ServidorStandIn.Criar(new[] { "--urls", "http://127.0.0.1:0" });
+        Servidor.StartAsync().GetAwaiter().GetResult();
+        HttpClient.DefaultProxy = new WebProxy(Servidor.Urls.First());
+        Telefone = NovoTelefone();
+    }
+
+    protected Telefone NovoTelefone() => new Telefone { Saida = Saidas.Add };
+
+    protected string Tela => Telefone.Tela();
+
+    protected string Executar(string comando)
+    {
+        var tela = Telefone.Executar(comando);
+        Assert.False(tela.StartsWith("error:"), $"{comando}: {tela}");
+        return tela;
+    }
+
+    /// <summary>The number of the control whose value is the text (or, failing that, holds it).</summary>
+    protected int Numero(string texto)
+    {
+        var linhas = Tela.Split('\n').Select(l => Regex.Match(l.TrimEnd(), @"^(\d+) ([^:]*: ?(.*))$")).Where(m => m.Success).ToList();
+        var linha = linhas.FirstOrDefault(m => m.Groups[3].Value == texto) ?? linhas.FirstOrDefault(m => m.Groups[2].Value.Contains(texto));
+        Assert.True(linha != null, $"'{texto}' is not on the screen:\n{Tela}");
+        return int.Parse(linha.Groups[1].Value);
+    }
+
+    protected string Tocar(string texto) => Executar($"tap {Numero(texto)}");
+
+    protected string Digitar(string campo, string texto) => Executar($"type {Numero(campo)} {texto}");
+
+    protected string Entrar(string email = Email, string senha = Senha)
+    {
+        Digitar("[Login] entry", email);
+        Digitar("[Senha] entry", senha);
+        return Tocar("Login");
+    }
+
+    /// <summary>Opens the menu, expands the group and taps the report.</summary>
+    protected string Abrir(string grupo, string relatorio)
+    {
+        Executar("menu");
+        Tocar(grupo);
+        return Tocar(relatorio);
+    }
+
+    protected static string Moeda(double valor) => string.Format("{0:C}", valor);
+
+    public void Dispose()
+    {
+        Telefone.Dispose();
+        Servidor.StopAsync().GetAwaiter().GetResult();
+        Assert.DoesNotContain(Saidas, s => s.StartsWith("error:") || s.StartsWith("warning:"));
+    }
+}
