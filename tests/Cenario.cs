@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Net;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using GalbeTra.Model;
 using GalbeTra.Utils;
@@ -65,15 +67,26 @@ public abstract class Cenario : IDisposable
         return Tocar("Login");
     }
 
-    /// <summary>Opens the menu, expands the group and taps the report.</summary>
+    /// <summary>Opens the menu, expands the group unless it is open, and taps the report.</summary>
     protected string Abrir(string grupo, string relatorio)
     {
-        Executar("menu");
-        Tocar(grupo);
+        if (!Executar("menu").Split('\n').Any(l => l.EndsWith("row: " + relatorio)))
+            Tocar(grupo);
         return Tocar(relatorio);
     }
 
     protected static string Moeda(double valor) => string.Format("{0:C}", valor);
+
+    protected static double Valor(string moeda) => double.Parse(moeda, NumberStyles.Currency, CultureInfo.CurrentCulture);
+
+    /// <summary>The list rows of a screen, each as the texts of its cell.</summary>
+    protected static List<string[]> Linhas(string tela) =>
+        tela.Split('\n').Select(l => Regex.Match(l.TrimEnd(), @"^\d+ row: (.*)$")).Where(m => m.Success)
+            .Select(m => m.Groups[1].Value.Split(" | ")).ToList();
+
+    /// <summary>What the server stand-in answers the app's report user for this address.</summary>
+    protected JsonArray Consultar(string endereco) =>
+        (JsonArray)JsonNode.Parse(new HttpClient().GetStringAsync(Servidor.Urls.First() + endereco + "&Login=GERENTE&Senha=1234").GetAwaiter().GetResult());
 
     public void Dispose()
     {

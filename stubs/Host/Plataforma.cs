@@ -21,12 +21,30 @@ namespace Host
     {
         static readonly object trava = new object();
         static bool pronta;
-        static int http;
+        static int http, respostas, trabalhos;
+        [ThreadStatic] internal static bool NaUi;
+
+        /// <summary>True in the UI thread and in all work that its code starts; counts the other
+        /// threads running such work now (a new HttpClient sets itself up on the pool before its
+        /// request starts).</summary>
+        internal static readonly AsyncLocal<bool> DoUi = new AsyncLocal<bool>(m =>
+        {
+            if (!m.ThreadContextChanged || NaUi || m.CurrentValue == m.PreviousValue) return;
+            if (m.CurrentValue) Interlocked.Increment(ref trabalhos);
+            else Interlocked.Decrement(ref trabalhos);
+        });
 
         /// <summary>UI thread of the open Telefone (null when none is open).</summary>
         internal static FilaUi Fila;
         internal static Telefone Atual;
-        internal static int HttpEmCurso => Volatile.Read(ref http);
+        /// <summary>Requests in flight, plus those the UI's code started whose answer has not yet
+        /// reached it (the app's continuation is posted only once the body is read).</summary>
+        internal static int HttpEmCurso => Volatile.Read(ref http) + Volatile.Read(ref respostas);
+
+        internal static string Estado => $"http {http}, answers awaited {respostas}, pool queue {ThreadPool.PendingWorkItemCount}, UI work elsewhere {trabalhos}";
+
+        /// <summary>Work queued on the thread pool, or work of the UI's code running on another thread.</summary>
+        internal static bool PoolOcupado => ThreadPool.PendingWorkItemCount > 0 || Volatile.Read(ref trabalhos) > 0;
 
         internal static void Preparar()
         {
@@ -44,17 +62,37 @@ namespace Host
                 {
                     ShouldListenTo = s => s.Name == "System.Net.Http",
                     Sample = (ref ActivityCreationOptions<ActivityContext> _) => ActivitySamplingResult.AllData,
-                    ActivityStarted = a => { if (a.OperationName == "System.Net.Http.HttpRequestOut") Interlocked.Increment(ref http); },
-                    ActivityStopped = a => { if (a.OperationName == "System.Net.Http.HttpRequestOut") Interlocked.Decrement(ref http); },
+                    ActivityStarted = a =>
+                    {
+                        if (a.OperationName != "System.Net.Http.HttpRequestOut") return;
+                        Interlocked.Increment(ref http);
+                        if (DoUi.Value) a.SetCustomProperty("ui", true);
+                    },
+                    ActivityStopped = a =>
+                    {
+                        if (a.OperationName != "System.Net.Http.HttpRequestOut") return;
+                        if (a.GetCustomProperty("ui") != null) Interlocked.Increment(ref respostas);
+                        Interlocked.Decrement(ref http);
+                    },
                 });
                 pronta = true;
             }
         }
 
+        /// <summary>A callback reached the UI thread from elsewhere: one awaited answer has arrived.</summary>
+        internal static void RespostaChegou()
+        {
+            int n;
+            do { n = Volatile.Read(ref respostas); if (n == 0) return; }
+            while (Interlocked.CompareExchange(ref respostas, n - 1, n) != n);
+        }
+
+        internal static void EsquecerRespostas() => Volatile.Write(ref respostas, 0);
+
         internal static void NaFila(Action a)
         {
             var f = Fila;
-            if (f != null) f.Post(_ => a(), null);
+            if (f != null) f.Enfileirar(_ => a(), null);
         }
     }
 
@@ -149,11 +187,14 @@ namespace Host
 
         public bool NaThread => Thread.CurrentThread == thread;
         /// <summary>Nothing queued or running, and no async void operation outstanding.</summary>
+        public string Estado => $"UI queue {pendentes}, async void {operacoes}";
         public bool Ociosa => Volatile.Read(ref pendentes) == 0 && Volatile.Read(ref operacoes) == 0;
 
         void Rodar()
         {
             SetSynchronizationContext(this);
+            Plataforma.NaUi = true;
+            Plataforma.DoUi.Value = true;
             foreach (var (f, s) in fila.GetConsumingEnumerable())
             {
                 try { f(s); }
@@ -163,6 +204,13 @@ namespace Host
         }
 
         public override void Post(SendOrPostCallback d, object state)
+        {
+            if (!NaThread) Plataforma.RespostaChegou();
+            Enfileirar(d, state);
+        }
+
+        /// <summary>Queues a callback that is not an awaited answer (Post is what await uses).</summary>
+        internal void Enfileirar(SendOrPostCallback d, object state)
         {
             Interlocked.Increment(ref pendentes);
             try { fila.Add((d, state)); }
@@ -177,7 +225,7 @@ namespace Host
             if (NaThread) { a(); return; }
             var feito = new ManualResetEventSlim(); // not disposed: a late callback may still set it
             ExceptionDispatchInfo falha = null;
-            Post(_ => { try { a(); } catch (Exception e) { falha = ExceptionDispatchInfo.Capture(e); } finally { feito.Set(); } }, null);
+            Enfileirar(_ => { try { a(); } catch (Exception e) { falha = ExceptionDispatchInfo.Capture(e); } finally { feito.Set(); } }, null);
             if (!feito.Wait(limite)) throw new TimeoutException("the UI thread did not answer in " + limite);
             falha?.Throw();
         }

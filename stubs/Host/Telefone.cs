@@ -182,15 +182,16 @@ namespace Host
                 foreach (var modal in a.MainPage.Navigation.ModalStack) Ligar(modal);
         }
 
-        /// <summary>Waits until the UI queue is empty, no async void operation is outstanding and no
-        /// HTTP request is in flight, steadily for a short while; gives up after 20 s.</summary>
+        /// <summary>Waits until the UI queue is empty, no async void operation is outstanding, no
+        /// HTTP request is in flight or awaited and the thread pool is quiet, steadily for a short
+        /// while; gives up after 20 s.</summary>
         void EsperarOcioso()
         {
             var relogio = System.Diagnostics.Stopwatch.StartNew();
             TimeSpan? desde = null;
             while (relogio.Elapsed < Limite)
             {
-                if (ui.Ociosa && Plataforma.HttpEmCurso <= 0)
+                if (ui.Ociosa && Plataforma.HttpEmCurso <= 0 && !Plataforma.PoolOcupado)
                 {
                     desde ??= relogio.Elapsed;
                     if (relogio.Elapsed - desde >= Calma) return;
@@ -198,7 +199,8 @@ namespace Host
                 else desde = null;
                 Thread.Sleep(5);
             }
-            Escrever($"warning: still busy after {Limite.TotalSeconds} s");
+            Plataforma.EsquecerRespostas();
+            Escrever($"warning: still busy after {Limite.TotalSeconds} s ({ui.Estado}, {Plataforma.Estado})");
         }
 
         internal void Escrever(string linha) => Saida?.Invoke(linha);
