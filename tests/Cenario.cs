@@ -25,10 +25,11 @@ public abstract class Cenario : IDisposable
     protected readonly WebApplication Servidor;
     protected readonly Telefone Telefone;
     protected readonly List<string> Saidas = new();
+    readonly string _dados = Path.Combine(Path.GetTempPath(), "galbetra-testes", Guid.NewGuid().ToString("N"));
 
     protected Cenario()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "galbetra-testes", Guid.NewGuid().ToString("N")));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dados);
         Global.CONFIGURACAO = new Configuracao();
         Servidor = global::Servidor.ServidorStandIn.Criar(new[] { "--urls", "http://127.0.0.1:0" });
         Servidor.StartAsync().GetAwaiter().GetResult();
@@ -92,6 +93,7 @@ public abstract class Cenario : IDisposable
     {
         Telefone.Dispose();
         Servidor.StopAsync().GetAwaiter().GetResult();
+        if (Directory.Exists(_dados)) Directory.Delete(_dados, true);
         Assert.DoesNotContain(Saidas, s => s.StartsWith("error:") || s.StartsWith("warning:"));
     }
 }
