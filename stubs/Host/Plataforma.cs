@@ -134,7 +134,7 @@ namespace Host
         {
             var fila = Plataforma.Fila;
             Timer timer = null;
-            timer = new Timer(_ => fila.Post(__ =>
+            timer = new Timer(_ => fila.Enfileirar(__ =>
             {
                 if (callback()) timer.Change(interval, Timeout.InfiniteTimeSpan); else timer.Dispose();
             }, null), null, interval, Timeout.InfiniteTimeSpan);
