@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace GalbeTra.Tests;
@@ -17,6 +18,22 @@ public class DetalhesTests : Cenario
         Assert.StartsWith("== Ticket 2 - Sistema lento ==", tela);
         Assert.Equal(new[] { "Lentidao desde a abertura", "Verificando o servidor da loja" }, Linhas(tela).Select(l => l[0]));
         Assert.StartsWith("== ResultadoTicket ==", Tocar("Voltar"));
+    }
+
+    [Fact]
+    public void PullOnATicketsInteractionsListsOneAddedSince()
+    {
+        Abrir("Atendimento", "Tickets por Situação");
+        Executar($"choose {Numero("[Situação] picker")} EM ATENDIMENTO");
+        Tocar("Consultar");
+        Tocar("Sistema lento");
+        var estado = Servidor.Services.GetRequiredService<global::Servidor.Estado>();
+        lock (estado)
+            estado.Tickets.Single(t => t.IdTicket == 2).Interacoes.Add(new global::Servidor.Mensagem(2, "LONDRINA", "SUPORTE",
+                "Servidor reiniciado", DateTime.Now.ToString("dd/MM/yyyy HH:mm"), "", "", 2, 9));
+        var tela = Executar("refresh");
+        Assert.StartsWith("== Ticket 2 - Sistema lento ==", tela);
+        Assert.Equal("Servidor reiniciado", Linhas(tela)[^1][0]);
     }
 
     [Fact]

@@ -57,6 +57,16 @@ public class InicioTests : Cenario
     public void SwitchOfTheOtherConnectionMakesItTheActiveOne()
     {
         Entrar();
+        Abrir("Configurações", "Selecionar Conexão");
+        Tocar("Minha Conexão");
+        Executar("tab 2");
+        Digitar("[Nome da Conexão]", "Matriz");
+        Digitar("[Nome do Servidor]", "matriz.lojas.example");
+        Digitar("[Porta de conexão]", "8080");
+        Digitar("[Usuário]", "SUPERVISOR");
+        Digitar("[Senha]", "4321");
+        Tocar("Salvar");
+
         var tela = Abrir("Configurações", "Selecionar Conexão");
         Assert.Contains("row: Minha Conexão", tela);
         var segunda = Numero("row switch: off");
@@ -65,5 +75,23 @@ public class InicioTests : Cenario
         Assert.True(Settings.AtivaSecundaria);
         Assert.Contains($"{segunda} row switch: on", tela);
         Assert.Contains($"{segunda - 2} row switch: off", tela);
+
+        tela = Abrir("Vendas", "Hoje");
+        Assert.DoesNotContain("Mensagem: Sistema sem configuração!!", Telefone.Alertas);
+        Assert.Contains("Login=SUPERVISOR&Senha=4321", Global.COMPLEMENTOENDERECO);
+        Assert.Contains(Linhas(tela), l => l.Contains("CURITIBA"));
+    }
+
+    [Fact]
+    public void CancelarDropsTheEditsAndGoesBack()
+    {
+        Entrar();
+        Abrir("Configurações", "Selecionar Conexão");
+        Tocar("Minha Conexão");
+        Digitar("[Nome da Conexão]", "Rascunho");
+        var tela = Tocar("Cancelar");
+        Assert.StartsWith("== SelecionarConexao ==", tela);
+        Assert.Contains("row: Minha Conexão", tela);
+        Assert.Contains("[Nome da Conexão] entry: Minha Conexão", Tocar("Minha Conexão"));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using GalbeTra.ViewModel;
 using GalbeTra.Utils;
@@ -43,7 +44,10 @@ namespace GalbeTra.View
         {
             var ListSwitch = sender as ListSwitch;
 
-            if (ListSwitch.ConfigurationItem != null)
+            // While CarregarConfiguracoes rebuilds the list (Cancelar in ConfiguracaoView), the first
+            // switch toggles before the second connection is back; the reload restores the saved
+            // choice itself.
+            if (ListSwitch.ConfigurationItem != null && _viewModel.Configuracoes.Count > 1)
             {
                 #region Garante que uma que está na posição 0 e outra na 1
                 if (ListSwitch.ConfigurationItem.Posicao == 0 && ListSwitch.ConfigurationItem.Ativa)
@@ -66,6 +70,10 @@ namespace GalbeTra.View
                 // Runs on every toggle, including switches turned off, so the saved state always
                 // mirrors the switches.
                 await _viewModel.SalvarConfiguracao(false);
+
+                // The next report runs on the connection now active, chosen as CarregarConfiguracoes
+                // does; the list is not reloaded here, so the switches raise no new Toggled.
+                Global.CONFIGURACAO = _viewModel.Configuracoes.FirstOrDefault(x => x.Ativa) ?? new Model.Configuracao();
             }
         }
     }

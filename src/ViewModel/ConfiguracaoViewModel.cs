@@ -79,6 +79,8 @@ namespace GalbeTra.ViewModel
 
                 CancelarCommand = new Command(async () =>
                 {
+                    await CarregarConfiguracoes();
+                    await App.MasterDetail.Detail.Navigation.PopAsync();
                 });
             }
             catch (Exception e)

@@ -1,5 +1,7 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
+using GalbeTra.API;
 using GalbeTra.Model;
 using GalbeTra.Utils;
 using Xamarin.Forms;
@@ -49,10 +51,20 @@ namespace GalbeTra.ViewModel
         public string TextoBotaoVoltar { get { return "Voltar"; } }
 
         public ICommand CommandoVoltar { get; set; }
+        public ICommand LoadCommand { get; set; }
 
         public TicketViewModel()
         {
             CommandoVoltar = new Command(async () => await App.MasterDetail.Detail.Navigation.PopAsync());
+
+            // Busca os tickets de novo, com o Global.COMPLEMENTOENDERECO em vigor, e mostra as
+            // interações do mesmo ticket.
+            LoadCommand = new Command(async () =>
+            {
+                var ticket = (await ConsumirAPI.ConsumirTicket()).FirstOrDefault(x => x.IdTicket == TicketEmContexto.IdTicket);
+                if (ticket != null)
+                    TicketEmContexto = ticket;
+            });
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Xamarin.Forms phone platform: runs the app on a text screen.
 // Shows the screen, then reads one command a line from standard input (tap N, type N text,
-// choose N item, date N dd/MM/yyyy, toggle N, tab N, back, menu, quit) and shows the screen after each.
+// choose N item, date N dd/MM/yyyy, toggle N, tab N, refresh, back, menu, quit) and shows the screen after each.
 using System;
 using System.Text;
 

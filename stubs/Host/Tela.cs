@@ -27,6 +27,7 @@ namespace Host
     {
         public readonly List<Page> Cadeia = new List<Page>();
         public readonly List<Controle> Controles = new List<Controle>();
+        public readonly List<ListView> Listas = new List<ListView>();
         readonly StringBuilder texto = new StringBuilder();
 
         public string Texto => texto.ToString();
@@ -113,6 +114,7 @@ namespace Host
 
         void Lista(ListView lv)
         {
+            Listas.Add(lv);
             if (lv.Header is View cabecalho) Andar(cabecalho, Adicionar, null);
             var itens = (ITemplatedItemsList<Cell>)lv.TemplatedItems;
             if (lv.IsGroupingEnabled)

@@ -102,8 +102,14 @@ namespace Host
                     if (!int.TryParse(args[0], out int n) || n < 1 || n > abas.Children.Count) return $"no tab {args[0]}";
                     abas.CurrentPage = abas.Children[n - 1];
                     return null;
+                case "refresh":
+                    // A pull on the list: the platform tells the ListView, which runs its RefreshCommand.
+                    var puxavel = tela.Listas.FirstOrDefault(l => l.IsPullToRefreshEnabled);
+                    if (puxavel == null) return "no list on this screen can be pulled down";
+                    ((IListViewController)puxavel).SendRefreshing();
+                    return null;
                 case "tap": case "type": case "choose": case "date": case "toggle": break;
-                default: return $"unknown command '{verbo}' (tap N, type N text, choose N item, date N dd/MM/yyyy, toggle N, tab N, back, menu, quit)";
+                default: return $"unknown command '{verbo}' (tap N, type N text, choose N item, date N dd/MM/yyyy, toggle N, tab N, refresh, back, menu, quit)";
             }
             if (!int.TryParse(args[0], out int i) || i < 1 || i > tela.Controles.Count) return $"no control {args[0]} on this screen";
             var c = tela.Controles[i - 1];
