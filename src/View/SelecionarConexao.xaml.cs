@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using GalbeTra.ViewModel;
 using GalbeTra.Utils;
@@ -71,9 +70,9 @@ namespace GalbeTra.View
                 // mirrors the switches.
                 await _viewModel.SalvarConfiguracao(false);
 
-                // The next report runs on the connection now active, chosen as CarregarConfiguracoes
-                // does; the list is not reloaded here, so the switches raise no new Toggled.
-                Global.CONFIGURACAO = _viewModel.Configuracoes.FirstOrDefault(x => x.Ativa) ?? new Model.Configuracao();
+                // The next report runs on the connection now active; the list is not reloaded here,
+                // so the switches raise no new Toggled.
+                _viewModel.DefinirConfiguracaoAtiva();
             }
         }
     }

@@ -121,15 +121,23 @@ namespace GalbeTra.ViewModel
                 // Reads the Ativa flags loaded from settings, not the toggles, so if both are
                 // stored true the primary profile wins here. If neither is active, an empty
                 // Configuracao is used rather than null.
-                Global.CONFIGURACAO = Configuracoes.Where(x => x.Ativa).FirstOrDefault();
-
-                if(Global.CONFIGURACAO == null)
-                {
-                    Global.CONFIGURACAO = new Configuracao();
-                }
+                DefinirConfiguracaoAtiva();
             }
             catch (Exception ex)
             {
+            }
+        }
+
+        /// <summary>
+        /// Global.CONFIGURACAO passa a ser a conexão ativa da lista, para o próximo relatório.
+        /// </summary>
+        public void DefinirConfiguracaoAtiva()
+        {
+            Global.CONFIGURACAO = Configuracoes.Where(x => x.Ativa).FirstOrDefault();
+
+            if(Global.CONFIGURACAO == null)
+            {
+                Global.CONFIGURACAO = new Configuracao();
             }
         }
 
