@@ -2,7 +2,7 @@
 // once per process (device services, device info, system resources, alerts) and the one UI thread.
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics;
+using System.Diagnostics.Tracing;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
@@ -21,7 +21,7 @@ namespace Host
     {
         static readonly object trava = new object();
         static bool pronta;
-        static int http, respostas, trabalhos;
+        static int http, trabalhos;
         [ThreadStatic] internal static bool NaUi;
 
         /// <summary>True in the UI thread and in all work that its code starts; counts the other
@@ -37,11 +37,10 @@ namespace Host
         /// <summary>UI thread of the open Telefone (null when none is open).</summary>
         internal static FilaUi Fila;
         internal static Telefone Atual;
-        /// <summary>Requests in flight, plus those the UI's code started whose answer has not yet
-        /// reached it (the app's continuation is posted only once the body is read).</summary>
-        internal static int HttpEmCurso => Volatile.Read(ref http) + Volatile.Read(ref respostas);
+        /// <summary>HttpClient sends in flight, each from its start until its answer's body is read.</summary>
+        internal static int HttpEmCurso => Volatile.Read(ref http);
 
-        internal static string Estado => $"http {http}, answers awaited {respostas}, pool queue {ThreadPool.PendingWorkItemCount}, UI work elsewhere {trabalhos}";
+        internal static string Estado => $"http {http}, pool queue {ThreadPool.PendingWorkItemCount}, UI work elsewhere {trabalhos}";
 
         /// <summary>Work queued on the thread pool, or work of the UI's code running on another thread.</summary>
         internal static bool PoolOcupado => ThreadPool.PendingWorkItemCount > 0 || Volatile.Read(ref trabalhos) > 0;
@@ -57,42 +56,37 @@ namespace Host
                 DependencyService.Register<ISystemResourcesProvider, RecursosDoSistema>();
                 MessagingCenter.Subscribe<Page, AlertArguments>(trava, Page.AlertSignalName, (p, a) => Atual?.Alerta(a));
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(trava, Page.ActionSheetSignalName, (p, a) => Atual?.Opcoes(a));
-                // The app makes its own HttpClients, so requests in flight are counted where .NET reports them.
-                ActivitySource.AddActivityListener(new ActivityListener
-                {
-                    ShouldListenTo = s => s.Name == "System.Net.Http",
-                    Sample = (ref ActivityCreationOptions<ActivityContext> _) => ActivitySamplingResult.AllData,
-                    ActivityStarted = a =>
-                    {
-                        if (a.OperationName != "System.Net.Http.HttpRequestOut") return;
-                        Interlocked.Increment(ref http);
-                        if (DoUi.Value) a.SetCustomProperty("ui", true);
-                    },
-                    ActivityStopped = a =>
-                    {
-                        if (a.OperationName != "System.Net.Http.HttpRequestOut") return;
-                        if (a.GetCustomProperty("ui") != null) Interlocked.Increment(ref respostas);
-                        Interlocked.Decrement(ref http);
-                    },
-                });
+                // The app makes its own HttpClients, so requests in flight are counted where .NET reports them
+                // (a listener stays registered, and so alive, until it is disposed).
+                new Pedidos();
                 pronta = true;
             }
         }
 
-        /// <summary>A callback reached the UI thread from elsewhere: one awaited answer has arrived.</summary>
-        internal static void RespostaChegou()
-        {
-            int n;
-            do { n = Volatile.Read(ref respostas); if (n == 0) return; }
-            while (Interlocked.CompareExchange(ref respostas, n - 1, n) != n);
-        }
-
-        internal static void EsquecerRespostas() => Volatile.Write(ref respostas, 0);
+        internal static void PedidoComecou() => Interlocked.Increment(ref http);
+        internal static void PedidoAcabou() => Interlocked.Decrement(ref http);
 
         internal static void NaFila(Action a)
         {
             var f = Fila;
-            if (f != null) f.Enfileirar(_ => a(), null);
+            if (f != null) f.Post(_ => a(), null);
+        }
+    }
+
+    /// <summary>HttpClient's own events: a send stops only once its answer's body is read, and the
+    /// thread that stops it goes on to complete the app's awaited task (posting the app's
+    /// continuation when the UI already awaits it), so the count leaves no gap before the answer.</summary>
+    sealed class Pedidos : EventListener
+    {
+        protected override void OnEventSourceCreated(EventSource fonte)
+        {
+            if (fonte.Name == "System.Net.Http") EnableEvents(fonte, EventLevel.Informational);
+        }
+
+        protected override void OnEventWritten(EventWrittenEventArgs e)
+        {
+            if (e.EventName == "RequestStart") Plataforma.PedidoComecou();
+            else if (e.EventName == "RequestStop") Plataforma.PedidoAcabou();
         }
     }
 
@@ -134,7 +128,7 @@ namespace Host
         {
             var fila = Plataforma.Fila;
             Timer timer = null;
-            timer = new Timer(_ => fila.Enfileirar(__ =>
+            timer = new Timer(_ => fila.Post(__ =>
             {
                 if (callback()) timer.Change(interval, Timeout.InfiniteTimeSpan); else timer.Dispose();
             }, null), null, interval, Timeout.InfiniteTimeSpan);
@@ -205,13 +199,6 @@ namespace Host
 
         public override void Post(SendOrPostCallback d, object state)
         {
-            if (!NaThread) Plataforma.RespostaChegou();
-            Enfileirar(d, state);
-        }
-
-        /// <summary>Queues a callback that is not an awaited answer (Post is what await uses).</summary>
-        internal void Enfileirar(SendOrPostCallback d, object state)
-        {
             Interlocked.Increment(ref pendentes);
             try { fila.Add((d, state)); }
             catch (InvalidOperationException) { Interlocked.Decrement(ref pendentes); } // stopped
@@ -225,7 +212,7 @@ namespace Host
             if (NaThread) { a(); return; }
             var feito = new ManualResetEventSlim(); // not disposed: a late callback may still set it
             ExceptionDispatchInfo falha = null;
-            Enfileirar(_ => { try { a(); } catch (Exception e) { falha = ExceptionDispatchInfo.Capture(e); } finally { feito.Set(); } }, null);
+            Post(_ => { try { a(); } catch (Exception e) { falha = ExceptionDispatchInfo.Capture(e); } finally { feito.Set(); } }, null);
             if (!feito.Wait(limite)) throw new TimeoutException("the UI thread did not answer in " + limite);
             falha?.Throw();
         }

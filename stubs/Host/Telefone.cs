@@ -205,7 +205,6 @@ namespace Host
                 else desde = null;
                 Thread.Sleep(5);
             }
-            Plataforma.EsquecerRespostas();
             Escrever($"warning: still busy after {Limite.TotalSeconds} s ({ui.Estado}, {Plataforma.Estado})");
         }
 
