@@ -189,8 +189,8 @@ namespace Host
         }
 
         /// <summary>Waits until the UI queue is empty, no async void operation is outstanding, no
-        /// HTTP request is in flight or awaited and the thread pool is quiet, steadily for a short
-        /// while; gives up after 20 s.</summary>
+        /// HTTP request is in flight (until its body is read) and the thread pool is quiet, steadily
+        /// for a short while; gives up after 20 s.</summary>
         void EsperarOcioso()
         {
             var relogio = System.Diagnostics.Stopwatch.StartNew();
