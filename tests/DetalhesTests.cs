@@ -21,6 +21,21 @@ public class DetalhesTests : Cenario
     }
 
     [Fact]
+    public void TicketDeadlineSkipsSundaysAndThatYearsCarnival()
+    {
+        var estado = Servidor.Services.GetRequiredService<global::Servidor.Estado>();
+        lock (estado)
+            estado.Tickets.Add(new global::Servidor.Ticket(99, 1, 1, 1, "Carnaval", "Prazo sobre o Carnaval", "ABERTO",
+                new DateTime(2026, 2, 13), new DateTime(2026, 2, 20), new()));
+        Abrir("Atendimento", "Tickets por Situação");
+        Executar($"choose {Numero("[Situação] picker")} ABERTO");
+        Tocar("Consultar");
+        var prazo = Telefone.NaUi(() => ((ViewModel.ConsultaViewModel)((Xamarin.Forms.NavigationPage)App.MasterDetail.Detail).CurrentPage.BindingContext)
+            .ListaDeTickets.Single(t => t.Assunto == "Carnaval").Prazo);
+        Assert.Equal(new DateTime(2026, 2, 23), prazo);
+    }
+
+    [Fact]
     public void PullOnATicketsInteractionsListsOneAddedSince()
     {
         Abrir("Atendimento", "Tickets por Situação");

@@ -40,6 +40,25 @@ public class EntradaTests : Cenario
     }
 
     [Fact]
+    public void PasswordsWithReservedCharactersSignInAndReachTheReports()
+    {
+        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        dados.UsuariosAcesso.Add(dados.UsuariosAcesso[0] with { IdUsuarioSistema = 9, Email = "caixa@lojas.example", Password = "s&nha+1#", LoginSistema = "CAIXA", SenhaSistema = "12&34" });
+        dados.UsuariosRelatorio.Add(new global::Servidor.UsuarioRelatorio("CAIXA", "12&34"));
+        Assert.StartsWith("== Relatórios ==", Entrar("caixa@lojas.example", "s&nha+1#"));
+        Assert.Contains(Linhas(Abrir("Vendas", "Hoje")), l => l.Contains("CURITIBA"));
+    }
+
+    [Fact]
+    public void UserWithoutItsServerIsToldWhyAndStaysOnLogin()
+    {
+        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        dados.UsuariosAcesso[0] = dados.UsuariosAcesso[0] with { Servidor = null! };
+        Assert.StartsWith("== Login ==", Entrar());
+        Assert.Single(Telefone.Alertas);
+    }
+
+    [Fact]
     public void ForgottenPasswordAnswersForKnownAndUnknownEmail()
     {
         Digitar("[Login] entry", "supervisor@lojas.example");

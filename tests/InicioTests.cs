@@ -83,6 +83,15 @@ public class InicioTests : Cenario
     }
 
     [Fact]
+    public void ActiveSwitchTurnedOffIsSavedOff()
+    {
+        Entrar();
+        Abrir("Configurações", "Selecionar Conexão");
+        Assert.Contains("row switch: off", Executar($"toggle {Numero("row switch: on")}"));
+        Assert.False(Settings.Ativa);
+    }
+
+    [Fact]
     public void CancelarDropsTheEditsAndGoesBack()
     {
         Entrar();

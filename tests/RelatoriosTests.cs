@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using GalbeTra.Utils;
 using Xunit;
 
@@ -70,6 +71,16 @@ public class RelatoriosTests : Cenario
         Assert.StartsWith("== ResultadoTipoPagamento ==", tela);
         Assert.Equal(new[] { "LONDRINA", "TOTAL" }, Linhas(tela).Select(l => l[0]));
         Assert.Equal(2, Global.IDLOJA);
+    }
+
+    [Fact]
+    public void TotalBalanceLeavesOutTheNfceSatRowLikeTheTotalSales()
+    {
+        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        dados.Lojas.Add(dados.Lojas[0] with { IdLoja = 9, Cidade = "TOTAL NFCE/SAT", PercentualSangria = 0 });
+        var total = Linhas(Abrir("Metas", "Atingimento Anterior"))[^1];
+        Assert.Equal("TOTAL", total[0]);
+        Assert.Equal(Valor(total[1]) - Valor(total[2]), Valor(total[3]), 2);
     }
 
     [Fact]

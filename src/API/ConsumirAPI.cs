@@ -55,6 +55,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<Produto>();
             }
 
@@ -76,6 +77,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<MetaRelatorio>();
             }
         }
@@ -89,7 +91,7 @@ namespace GalbeTra.API
         {
             try
             {
-                var enderecoAPI = (Smarter ? EnderecosAPI.GetUsuarioSmarter : EnderecosAPI.GetUsuario) + "/?Login=" + Usuario.Email + "&Password=" + Usuario.Password + "&IdSistema=1&Tipo=" + (RecuperarSenha ? "RecuperarSenha" : "Padrao");
+                var enderecoAPI = (Smarter ? EnderecosAPI.GetUsuarioSmarter : EnderecosAPI.GetUsuario) + "/?Login=" + WebUtility.UrlEncode(Usuario.Email) + "&Password=" + WebUtility.UrlEncode(Usuario.Password) + "&IdSistema=1&Tipo=" + (RecuperarSenha ? "RecuperarSenha" : "Padrao");
 
                 BaseAPI<Usuario> usuarios = new BaseAPI<Usuario>();
 
@@ -158,7 +160,7 @@ namespace GalbeTra.API
                         total.TotalVenda = lojas.Where(y => !y.Cidade.Equals("TOTAL NFCE/SAT")).Sum(x => x.TotalVenda);
                         total.TotalSangria = lojas.Sum(x => x.TotalSangria);
                         total.Diferenca = lojas.Sum(x => x.Diferenca);
-                        total.Saldo = lojas.Sum(x => x.TotalVenda - x.TotalSangria + x.Diferenca);
+                        total.Saldo = total.TotalVenda - total.TotalSangria + total.Diferenca;
                         total.Porcentagem = lojas.Sum(x => x.Porcentagem);
                         total.Lucro = lojas.Sum(x => x.Lucro);
 
@@ -179,6 +181,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<Loja>();
             }
         }
@@ -217,6 +220,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<Mensagem>();
             }
         }
@@ -248,6 +252,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<TituloPagar>();
             }
         }
@@ -279,6 +284,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<Pedido>();
             }
         }
@@ -315,6 +321,7 @@ namespace GalbeTra.API
             }
             catch (Exception ex)
             {
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Mensagem", ex.Message, "OK");
                 return new ObservableCollection<Ticket>();
             }
         }

@@ -65,9 +65,8 @@ namespace GalbeTra.Model
         {
             get { return _clima; }
             // The icon is derived from the weather text through Ferramentas.Imagem and written to
-            // the field directly, so no change notice is raised for Imagem; views bound to Imagem
-            // refresh only when something else notifies it.
-            set { _clima = value; _imagem = Ferramentas.Imagem(_clima); NotificarMudanca("Clima"); }
+            // the field directly, so the change notice for Imagem is raised here.
+            set { _clima = value; _imagem = Ferramentas.Imagem(_clima); NotificarMudanca("Clima"); NotificarMudanca("Imagem"); }
 
         }
         public double Lucro

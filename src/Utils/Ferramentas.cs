@@ -9,14 +9,15 @@ namespace GalbeTra.Utils
             double Dias = 0;
             while (Inicial.Date <= Final.Date)
             {
+                DateTime Pascoa = DomingoDePascoa(Inicial.Year);
                 if (Inicial.DayOfWeek == DayOfWeek.Sunday || //DOMINGOS 
                          (Inicial.Day == 1 && Inicial.Month == 1) || //Ano Novo
-                         (Inicial.Day == 24 && Inicial.Month == 2) || // Carnaval
-                         (Inicial.Day == 25 && Inicial.Month == 2) || // Carnaval
-                         (Inicial.Day == 10 && Inicial.Month == 4) || // Sexta-feira Santa
+                         Inicial.Date == Pascoa.AddDays(-48) || // Carnaval
+                         Inicial.Date == Pascoa.AddDays(-47) || // Carnaval
+                         Inicial.Date == Pascoa.AddDays(-2) || // Sexta-feira Santa
                          (Inicial.Day == 21 && Inicial.Month == 4) || // Tiradentes
                          (Inicial.Day == 1 && Inicial.Month == 5) || // Dia do Trabalhador
-                         (Inicial.Day == 11 && Inicial.Month == 6) || // Corpus Christi
+                         Inicial.Date == Pascoa.AddDays(60) || // Corpus Christi
                          (Inicial.Day == 7 && Inicial.Month == 9) || // Independência do Brasil
                          (Inicial.Day == 12 && Inicial.Month == 10) || // NSra de Aparecida
                          (Inicial.Day == 15 && Inicial.Month == 11) || // Proclamação da República
@@ -30,6 +31,18 @@ namespace GalbeTra.Utils
             }
 
             return Dias;
+        }
+
+        /// <summary>
+        /// Domingo de Páscoa do ano no calendário gregoriano (algoritmo de Meeus/Jones/Butcher);
+        /// Carnaval, Sexta-feira Santa e Corpus Christi contam a partir dele.
+        /// </summary>
+        private static DateTime DomingoDePascoa(int Ano)
+        {
+            int a = Ano % 19, b = Ano / 100, c = Ano % 100, d = b / 4, e = b % 4;
+            int f = (b + 8) / 25, g = (b - f + 1) / 3, h = (19 * a + b - d - g + 15) % 30;
+            int i = c / 4, k = c % 4, l = (32 + 2 * e + 2 * i - h - k) % 7, m = (a + 11 * h + 22 * l) / 451;
+            return new DateTime(Ano, (h + l - 7 * m + 114) / 31, (h + l - 7 * m + 114) % 31 + 1);
         }
 
         public static string RetornaSomenteData(DateTime data)

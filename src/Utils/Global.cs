@@ -1,6 +1,7 @@
 using Plugin.Settings;
 using GalbeTra.Model;
 using System;
+using System.Net;
 
 namespace GalbeTra.Utils
 {
@@ -46,65 +47,65 @@ namespace GalbeTra.Utils
                     case 1:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper().ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=1&IdLoja=0";
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=1&IdLoja=0";
                         break;
                     case 2:
                         COMPLEMENTOENDERECO = "/api/Loja/?Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=3&IdLoja=0";
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=2&IdLoja=0";
                         break;
                     case 3:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + Global.MES.ToUpper() + "&Campo2=" + Global.ANO
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=3&IdLoja=0";
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=3&IdLoja=0";
                         break;
                     case 4:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=4&IdLoja=0";
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=4&IdLoja=0";
                         break;
                     case 5:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=mes&Campo2=ano&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=5&IdLoja=0";
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=5&IdLoja=0";
                         break;
                     case 6:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=6&IdLoja=" + Global.IDLOJA.ToString();
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=6&IdLoja=" + Global.IDLOJA.ToString();
                         break;
                     case 7:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=7&IdLoja=0";
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=7&IdLoja=0";
                         break;
                     case 8:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=8&IdLoja="
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=8&IdLoja="
                             + Global.IDLOJA.ToString();
                         break;
                     case 9:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + Global.MES.ToUpper() + "&Campo2=" + Global.ANO
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=9&IdLoja=0";
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=9&IdLoja=0";
                         break;
                     case 10:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=10&IdLoja=0";
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=10&IdLoja=0";
                         break;
                     case 11:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=11&IdLoja="
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=11&IdLoja="
                             + Global.IDLOJA.ToString();
                         break;
                     case 12:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=12&IdLoja=0";
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=12&IdLoja=0";
                         break;
                     case 13:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=13&IdLoja="
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=13&IdLoja="
                             + Global.IDLOJA.ToString();
                         break;
                     case 14:
                         COMPLEMENTOENDERECO = "/api/Mensagem/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                           + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=14";
+                           + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=14";
                         break;
                     case 15:
                         COMPLEMENTOENDERECO = "/api/TituloPagar/?IdLoja=" + Global.IDLOJA.ToString();
@@ -115,21 +116,21 @@ namespace GalbeTra.Utils
                         break;
                     case 21:
                         COMPLEMENTOENDERECO = "/api/Ticket/?Situacao=" + Global.SITUACAO.ToString() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() +
-                            "&Senha=" + Global.CONFIGURACAO.Senha + "&value=";
+                            "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&value=";
                         break;
                     case 22:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=22&IdLoja="
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=22&IdLoja="
                             + Global.IDLOJA.ToString();
                         break;
                     case 23:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2=" + DATAFINAL.RetornaSomenteData()
-                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=23&IdLoja="
+                            + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=23&IdLoja="
                             + Global.IDLOJA.ToString();
                         break;
                     case 24:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + DATAINICIAL.RetornaSomenteData() + "&Campo2="
-                            + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper().ToUpper() + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=24&IdLoja=0";
+                            + DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper().ToUpper() + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=24&IdLoja=0";
                         break;
                     case 25:
                         COMPLEMENTOENDERECO = "/api/Estoque/?IdLoja=" + Global.IDLOJA.ToString();
@@ -141,17 +142,17 @@ namespace GalbeTra.Utils
                     case 27:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + Global.DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + Global.DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=27&IdLoja=" + Global.IDLOJA.ToString();
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=27&IdLoja=" + Global.IDLOJA.ToString();
                         break;
                     case 28:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + Global.DATAINICIAL.RetornaSomenteData()
                             + "&Campo2=" + Global.DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=28&IdLoja=" + Global.IDLOJA.ToString();
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=28&IdLoja=" + Global.IDLOJA.ToString();
                         break;
                     case 29:
                         COMPLEMENTOENDERECO = "/api/Loja/?Campo1=" + Global.DATAINICIAL.RetornaSomenteData() + "&Campo2="
                             + Global.DATAFINAL.RetornaSomenteData() + "&Login=" + Global.CONFIGURACAO.Usuario.ToUpper()
-                            + "&Senha=" + Global.CONFIGURACAO.Senha + "&Tipo=29&IdLoja=" + Global.IDLOJA.ToString();
+                            + "&Senha=" + WebUtility.UrlEncode(Global.CONFIGURACAO.Senha) + "&Tipo=29&IdLoja=" + Global.IDLOJA.ToString();
                         break;
                     case 30:
                         COMPLEMENTOENDERECO = "/api/Pedido/?DataInicial=" + DATAINICIAL.RetornaSomenteData() + "&DataFinal=" + DATAFINAL.RetornaDataFinal() + "&IdLoja=" + Global.IDLOJA.ToString();

@@ -63,9 +63,9 @@ namespace GalbeTra.View
                 Navigation.InsertPageBefore(new View.MasterDetail(), this);
                 await Navigation.PopAsync();
             }
-            catch
+            catch (Exception ex)
             {
-                return;
+                await _messageService.ShowAsync(ex.Message);
             }
         }
     }

@@ -39,8 +39,9 @@ namespace GalbeTra.View
                     await EnviarAPI.EnviarUsuario(usuario);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

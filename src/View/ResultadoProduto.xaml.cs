@@ -30,6 +30,7 @@ namespace GalbeTra.View
             }
             catch (Exception ex)
             {
+                DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

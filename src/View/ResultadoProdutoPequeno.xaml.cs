@@ -35,12 +35,14 @@ namespace GalbeTra.View
         {
             try
             {
-                // Every keystroke replaces the whole list with a fresh Listar result; any
-                // exception is discarded, leaving the previous list on screen.
+                // Every keystroke replaces the whole list with a fresh Listar result; an
+                // exception is shown, leaving the previous list on screen.
                 _viewModel.ListaDeLojas = _viewModel.Listar(Busca.Text);
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                DisplayAlert("Confirmação", ex.Message, "OK");
+            }
         }
     }
 }

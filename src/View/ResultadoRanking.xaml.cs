@@ -27,7 +27,9 @@ namespace GalbeTra.View
                 this._viewModel.ListaDeLojas = this._viewModel.Listar(Busca.Text);
             }
             catch(Exception ex)
-            { }
+            {
+                DisplayAlert("Confirmação", ex.Message, "OK");
+            }
         }       
     }
 }

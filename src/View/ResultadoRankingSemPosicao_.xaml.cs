@@ -26,8 +26,9 @@ namespace GalbeTra.View
                 // text.
                 _viewModel.ListaDeLojas = _viewModel.Listar(Busca.Text);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

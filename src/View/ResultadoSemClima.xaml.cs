@@ -28,12 +28,12 @@ namespace GalbeTra.View
             try
             {
                 // Each keystroke rebuilds the whole store list from the current search text;
-                // failures are swallowed so typing never crashes the page.
+                // failures are shown, so typing never crashes the page.
                 this._viewModel.ListaDeLojas = this._viewModel.Listar(this.Busca.Text);
             }
             catch (Exception ex)
             {
-               
+                DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

@@ -30,9 +30,9 @@ namespace GalbeTra.View
                 // current text.
                 _viewModel.ListaDeLojas = _viewModel.Listar(Busca.Text);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

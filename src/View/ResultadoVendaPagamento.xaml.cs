@@ -29,9 +29,9 @@ namespace GalbeTra.View
                 // Runs on every keystroke and passes the whole current search text each time.
                 _viewModel.ListaDeLojas = _viewModel.Listar(Busca.Text);
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                DisplayAlert("Confirmação", ex.Message, "OK");
             }
         }
     }

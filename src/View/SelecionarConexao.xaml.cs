@@ -64,6 +64,13 @@ namespace GalbeTra.View
                     _viewModel.ConfiguracaoAtiva = false;
                     _viewModel.ConfiguracaoSecundariaAtiva = true;
                 }
+
+                // A switch turned off clears its own flag, which is what gets saved.
+                if (ListSwitch.ConfigurationItem.Posicao == 0 && !ListSwitch.ConfigurationItem.Ativa)
+                    _viewModel.ConfiguracaoAtiva = false;
+
+                if (ListSwitch.ConfigurationItem.Posicao == 1 && !ListSwitch.ConfigurationItem.Ativa)
+                    _viewModel.ConfiguracaoSecundariaAtiva = false;
                 #endregion
 
                 // Runs on every toggle, including switches turned off, so the saved state always
