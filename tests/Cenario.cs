@@ -6,6 +6,7 @@ using GalbeTra.Model;
 using GalbeTra.Utils;
 using Host;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -84,6 +85,9 @@ public abstract class Cenario : IDisposable
     protected static List<string[]> Linhas(string tela) =>
         tela.Split('\n').Select(l => Regex.Match(l.TrimEnd(), @"^\d+ row: (.*)$")).Where(m => m.Success)
             .Select(m => m.Groups[1].Value.Split(" | ")).ToList();
+
+    /// <summary>The server stand-in's data, to set up or read what the app sent.</summary>
+    protected global::Servidor.Estado Estado => Servidor.Services.GetRequiredService<global::Servidor.Estado>();
 
     /// <summary>What the server stand-in answers the app's report user for this address.</summary>
     protected JsonArray Consultar(string endereco) =>

@@ -1,4 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace GalbeTra.Tests;
@@ -23,7 +22,7 @@ public class DetalhesTests : Cenario
     [Fact]
     public void TicketDeadlineSkipsSundaysAndThatYearsCarnival()
     {
-        var estado = Servidor.Services.GetRequiredService<global::Servidor.Estado>();
+        var estado = Estado;
         lock (estado)
             estado.Tickets.Add(new global::Servidor.Ticket(99, 1, 1, 1, "Carnaval", "Prazo sobre o Carnaval", "ABERTO",
                 new DateTime(2026, 2, 13), new DateTime(2026, 2, 20), new()));
@@ -42,7 +41,7 @@ public class DetalhesTests : Cenario
         Executar($"choose {Numero("[Situação] picker")} EM ATENDIMENTO");
         Tocar("Consultar");
         Tocar("Sistema lento");
-        var estado = Servidor.Services.GetRequiredService<global::Servidor.Estado>();
+        var estado = Estado;
         lock (estado)
             estado.Tickets.Single(t => t.IdTicket == 2).Interacoes.Add(new global::Servidor.Mensagem(2, "LONDRINA", "SUPORTE",
                 "Servidor reiniciado", DateTime.Now.ToString("dd/MM/yyyy HH:mm"), "", "", 2, 9));

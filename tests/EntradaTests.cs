@@ -2,7 +2,6 @@ using System.Text.Json.Nodes;
 using GalbeTra.Helpers;
 using GalbeTra.Utils;
 using GalbeTra.View;
-using Microsoft.Extensions.DependencyInjection;
 using Xamarin.Forms;
 using Xunit;
 
@@ -23,7 +22,7 @@ public class EntradaTests : Cenario
         Assert.Equal((Email, Senha, "GERENTE", "1234"), (SettingsLogin.Email, SettingsLogin.Password, SettingsLogin.LoginSistema, SettingsLogin.SenhaSistema));
         Assert.Equal("GERENTE", Global.CONFIGURACAO.Usuario);
 
-        var enviado = Assert.Single(Servidor.Services.GetRequiredService<global::Servidor.Estado>().UsuariosRecebidos);
+        var enviado = Assert.Single(Estado.UsuariosRecebidos);
         Assert.Equal("GERENTE", (string)enviado["Login"]);
         Assert.Equal("1234", (string)enviado["Senha"]);
         Assert.Equal(Global.TOKEN, (string)enviado["Token"]);
@@ -42,7 +41,7 @@ public class EntradaTests : Cenario
     [Fact]
     public void PasswordsWithReservedCharactersSignInAndReachTheReports()
     {
-        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        var dados = Estado.Dados;
         dados.UsuariosAcesso.Add(dados.UsuariosAcesso[0] with { IdUsuarioSistema = 9, Email = "caixa@lojas.example", Password = "s&nha+1#", LoginSistema = "CAIXA", SenhaSistema = "12&34" });
         dados.UsuariosRelatorio.Add(new global::Servidor.UsuarioRelatorio("CAIXA", "12&34"));
         Assert.StartsWith("== Relatórios ==", Entrar("caixa@lojas.example", "s&nha+1#"));
@@ -52,7 +51,7 @@ public class EntradaTests : Cenario
     [Fact]
     public void UserWithoutItsServerIsToldWhyAndStaysOnLogin()
     {
-        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        var dados = Estado.Dados;
         dados.UsuariosAcesso[0] = dados.UsuariosAcesso[0] with { Servidor = null! };
         Assert.StartsWith("== Login ==", Entrar());
         Assert.Single(Telefone.Alertas);

@@ -1,4 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
 using GalbeTra.Utils;
 using Xunit;
 
@@ -76,7 +75,7 @@ public class RelatoriosTests : Cenario
     [Fact]
     public void TotalBalanceLeavesOutTheNfceSatRowLikeTheTotalSales()
     {
-        var dados = Servidor.Services.GetRequiredService<global::Servidor.Estado>().Dados;
+        var dados = Estado.Dados;
         dados.Lojas.Add(dados.Lojas[0] with { IdLoja = 9, Cidade = "TOTAL NFCE/SAT", PercentualSangria = 0 });
         var total = Linhas(Abrir("Metas", "Atingimento Anterior"))[^1];
         Assert.Equal("TOTAL", total[0]);
